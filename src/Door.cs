@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using Spil.MiniJSON;
 
 [RequireComponent(typeof(Collider2D))]
 public class Door : WizardBehaviour {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class OldManController : WizardBehaviour {
 
-	public DialougeController dialouge;
+	public TextFromDialougSystem dialouge;
 	public List<Transform> Checkpoints = new List<Transform>();
 
 	string[] levels = new string[] {
