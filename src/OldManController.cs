@@ -37,9 +37,9 @@ public class OldManController : WizardBehaviour {
 			if(PlayerPrefs.GetInt(levels[i]) == 1) {
 				transform.position = Checkpoints[i + 1].position;
 				dialouge.key = keys[i];
-				// This assignment also runs, so the key ends as keys[i + 1]; for the last
-				// milestone, i + 1 is past the end of keys and throws.
-				Debug.Log(dialouge.key = keys[i + 1]);
+				// This assignment also runs, so the key ends as keys[i + 1]; the last milestone
+				// keeps the last key.
+				Debug.Log(dialouge.key = keys[i + 1 < keys.Length ? i + 1 : i]);
 			}
 		}
 
