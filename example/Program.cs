@@ -36,7 +36,7 @@ public static class Program
         Host.Reset(prefs);
         Host.Seed(1);
         Host.AddScene("Splash", Scenes.Splash);
-        int town = Host.AddScene("Town", Scenes.Level);
+        int town = Host.AddScene("Town", () => Scenes.Level());
         Host.AddScene("Title", Scenes.Title);
         Host.AddScene("W01L01", () => Scenes.FirstLevel(town));
 

@@ -164,13 +164,13 @@ public static class Scenes
     /// <summary>
     /// Ground, the spawner, the camera, the HUD and the sounds: what every level has.
     /// </summary>
-    public static void Level()
+    public static MainUIController Level()
     {
         Sounds();
         Ground(7f, -0.5f, 20f);
         Spawner(0f, 1f);
         Camera();
-        Hud();
+        return Hud();
     }
 
     public static void FirstLevel(int exitTo)

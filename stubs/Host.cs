@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the host's part. In Unity the player fills the build list, loads
 // scenes and runs the frames; here the example and the tests do it through this class.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
@@ -57,6 +58,14 @@ namespace StandIn
             GameObject go = new GameObject(name);
             go.prefab = true;
             return go;
+        }
+
+        /// <summary>
+        /// The active objects of the scene with this name.
+        /// </summary>
+        public static GameObject[] FindAll(string name)
+        {
+            return Engine.objects.Where(go => go.name == name && Engine.IsLive(go)).ToArray();
         }
 
         public static void Frames(int count = 1)

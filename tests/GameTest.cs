@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
         Host.Reset(prefs);
         Console.SetOut(log);
         PixelData.paused = PixelData.muteAudio = false;
-        PixelData.coins = PixelData.deaths = 0;
+        PixelData.coins = PixelData.deaths = PixelData.selectedWizard = 0;
         WizardController.moveLeft = WizardController.moveRight = false;
     }
 
@@ -28,5 +28,80 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(m_out);
         File.Delete(prefs);
+    }
+
+    protected static Transform Wizard { get { return WizardController.instance.transform; } }
+
+    protected static void Scene(string name, Action build)
+    {
+        Host.AddScene(name, build);
+        Host.Load(name);
+    }
+
+    /// <summary>
+    /// A level past the first-start panels, with the wizard landed on the ground at x 0.
+    /// </summary>
+    protected static MainUIController Level(Action build = null, string name = "W01L01")
+    {
+        MainUIController hud = null;
+        PlayerPrefs.SetInt("FirstTimeInGame", 1);
+        Scene(name, () =>
+        {
+            hud = Scenes.Level();
+            build?.Invoke();
+        });
+        Host.Seconds(0.5f);
+        return hud;
+    }
+
+    protected static EnemyController Enemy(Type type, float x, float y = 0.5f)
+    {
+        GameObject go = Scenes.Body(new GameObject(type.Name), "Enemy", 0.6f, true);
+        go.transform.position = new Vector3(x, y);
+        EnemyController enemy = (EnemyController)go.AddComponent(type);
+        enemy.health = 3;
+        type.GetField("groundLayers")?.SetValue(enemy, (LayerMask)(1 << Scenes.GroundLayer));
+        return enemy;
+    }
+
+    protected static T Enemy<T>(float x, float y = 0.5f) where T : EnemyController
+    {
+        return (T)Enemy(typeof(T), x, y);
+    }
+
+    protected static T Make<T>(string name, float x, float y = 0.5f, bool trigger = true) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.position = new Vector3(x, y);
+        go.AddComponent<BoxCollider2D>().isTrigger = trigger;
+        return go.AddComponent<T>();
+    }
+
+    protected static Transform Point(float x, float y)
+    {
+        GameObject point = new GameObject("Point");
+        point.transform.position = new Vector3(x, y);
+        return point.transform;
+    }
+
+    protected static Door Door(int levelID, bool levelExit, float x)
+    {
+        Door door = Make<Door>("Door" + levelID, x);
+        door.levelID = levelID;
+        door.levelExit = levelExit;
+        new GameObject("DoorLock").transform.parent = door.transform;
+        return door;
+    }
+
+    /// <summary>
+    /// A shot prefab with a small collider, flying without gravity.
+    /// </summary>
+    protected static GameObject ShotPrefab<T>(string name) where T : Component
+    {
+        GameObject shot = Scenes.Body(Host.Prefab(name), "Untagged", 0.2f);
+        shot.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+        shot.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        shot.AddComponent<T>();
+        return shot;
     }
 }

@@ -127,7 +127,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        internal Component AddComponent(Type type)
+        public Component AddComponent(Type type)
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
