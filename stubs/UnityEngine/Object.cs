@@ -139,6 +139,12 @@ namespace UnityEngine
             }
             Component component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
+            // Unity's serializer leaves no public string null.
+            foreach (System.Reflection.FieldInfo field in type.GetFields())
+            {
+                if (field.FieldType == typeof(string) && field.GetValue(component) == null)
+                    field.SetValue(component, "");
+            }
             if (component is Transform && components.Count > 0)
             {
                 // A RectTransform takes the place of the plain Transform, as in Unity.
