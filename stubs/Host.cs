@@ -43,14 +43,6 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Makes objects in the loaded scene, with Awake held back until all are made.
-        /// </summary>
-        public static void Build(Action build)
-        {
-            Engine.Build(build);
-        }
-
-        /// <summary>
         /// A GameObject kept out of the scene, to be copied with Instantiate.
         /// </summary>
         public static GameObject Prefab(string name)

@@ -93,6 +93,7 @@ public class ScreenTests : GameTest
             foreach (string panel in new[] { "CircusStartPanel", "CircusFailedPanel", "CircusSuccessPanel" })
                 new GameObject(panel);
             new GameObject("Circus").AddComponent<CircusLevelController>();
+            new GameObject("Unlock").AddComponent<UnlockCircus>();
             MainUIController hud = GameObject.Find("Canvas").GetComponent<MainUIController>();
             hud.levelGenerator = generator;
             hud.spikeWall = spikes;
@@ -104,6 +105,7 @@ public class ScreenTests : GameTest
     {
         MainUIController hud = Circus();
         Assert.True(hud.circusPanel.activeSelf && hud.firstTimeInCircusPanel.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevel_50"));
         hud.StartGoldChallenge();
         Assert.Equal("gold", CircusLevelController.currentChallenge);
         Assert.Equal(1f, hud.spikeWall.spikeMoveSpeed);

@@ -87,6 +87,29 @@ public class WizardTests : GameTest
     }
 
     [Fact]
+    public void PoolSetupKeepsItsPoolsAcrossLoadsAndHandsOutCopiesInTurn()
+    {
+        GameObject spark = Scenes.Particles("Spark");
+        Host.AddScene("Next", () => { });
+        Scene("Pools", () =>
+        {
+            PoolSetup setup = new GameObject("Pools").AddComponent<PoolSetup>();
+            setup.sizePerPool = 2;
+            setup.poolablePrefabs.Add(spark);
+        });
+        Host.Load("Next");
+        Pool pool = PoolManager.pools["Spark"];
+        Assert.All(pool.objects, o => Assert.True(o));
+        PoolManager.GetInstance("Spark", new Vector3(1f, 0f));
+        PoolManager.GetInstance("Spark", new Vector3(2f, 0f));
+        PoolManager.GetInstance("Spark", new Vector3(3f, 0f));
+        Assert.Equal(new[] { 3f, 2f }, pool.objects.Select(o => o.transform.position.x));
+        Assert.True(pool.objects[0].GetComponent<ParticleSystem>().isPlaying);
+        PoolManager.GetInstance("Nothing");
+        Assert.Contains("Please make sure a Pool is specified.", log.ToString());
+    }
+
+    [Fact]
     public void PauseStopsMovingJumpingShootingAndProjectiles()
     {
         Level();

@@ -13,8 +13,7 @@ namespace UnityEngine
         English,
         French,
         German,
-        Italian,
-        Spanish
+        Italian
     }
 
     public static class Application
@@ -33,7 +32,7 @@ namespace UnityEngine
         {
             Engine.Scene scene = Engine.scenes.Find(s => s.name == name);
             if (scene == null)
-                Debug.LogError("Level '" + name + "' is not in the build list.");
+                Debug.Log("Error: level '" + name + "' is not in the build list.");
             else
                 Engine.pendingLoad = scene;
         }
@@ -41,7 +40,7 @@ namespace UnityEngine
         public static void LoadLevel(int index)
         {
             if (index < 0 || index >= Engine.scenes.Count)
-                Debug.LogError("Level " + index + " is not in the build list.");
+                Debug.Log("Error: level " + index + " is not in the build list.");
             else
                 Engine.pendingLoad = Engine.scenes[index];
         }
@@ -156,11 +155,6 @@ namespace UnityEngine
         public static void LogWarning(object message)
         {
             Console.WriteLine("Warning: " + message);
-        }
-
-        public static void LogError(object message)
-        {
-            Console.WriteLine("Error: " + message);
         }
     }
 }

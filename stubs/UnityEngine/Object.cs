@@ -47,11 +47,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         public static Object Instantiate(Object original)
         {
             return Engine.Instantiate((GameObject)original, null, null);
@@ -102,7 +97,7 @@ namespace UnityEngine
 
         public bool activeSelf { get { return m_active; } }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
@@ -233,8 +228,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>()
@@ -245,11 +238,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return gameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return gameObject.GetComponentsInChildren<T>();
         }
 
         public bool CompareTag(string tag)
@@ -336,7 +324,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition;
-        public Vector3 localScale = Vector3.one;
+        public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Vector3 eulerAngles;
 
         /// <summary>

@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         public float angularVelocity;
 
         public void AddForce(Vector2 force)
@@ -26,19 +25,19 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity += force * (mode == ForceMode2D.Impulse ? 1f : Engine.FixedStep) / mass;
+            velocity += force * (mode == ForceMode2D.Impulse ? 1f : Engine.FixedStep);
         }
 
         public void AddTorque(float torque)
         {
-            angularVelocity += torque * Engine.FixedStep / mass;
+            angularVelocity += torque * Engine.FixedStep;
         }
     }
 
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1f, 1f);
 
         internal Bounds box
         {
@@ -119,7 +118,7 @@ namespace UnityEngine
                 float before = t.position.y;
                 t.position += (Vector3)(body.velocity * Engine.FixedStep);
                 t.eulerAngles += new Vector3(0f, 0f, body.angularVelocity * Engine.FixedStep);
-                foreach (Collider2D own in body.GetComponentsInChildren<Collider2D>().Where(c => !c.isTrigger && c.gameObject == body.gameObject))
+                foreach (Collider2D own in body.gameObject.components.OfType<Collider2D>().Where(c => !c.isTrigger && c.enabled))
                 {
                     foreach (Collider2D ground in colliders)
                     {

@@ -54,8 +54,6 @@ namespace UnityEngine
         public bool GetBool(int id) { return m_parameters.TryGetValue(id, out object v) && v is bool b && b; }
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { m_parameters[id] = value; }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public float GetFloat(int id) { return m_parameters.TryGetValue(id, out object v) && v is float f ? f : 0f; }
 
         /// <summary>
         /// A trigger stays set until an animation would use it; none plays here.
