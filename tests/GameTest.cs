@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -75,6 +76,15 @@ public abstract class GameTest : IDisposable
         go.transform.position = new Vector3(x, y);
         go.AddComponent<BoxCollider2D>().isTrigger = trigger;
         return go.AddComponent<T>();
+    }
+
+    protected static TextFromDialougSystem Label(string key)
+    {
+        Text label = new GameObject("Label").AddComponent<Text>();
+        TextFromDialougSystem dialogue = label.gameObject.AddComponent<TextFromDialougSystem>();
+        dialogue.text = label;
+        dialogue.key = key;
+        return dialogue;
     }
 
     protected static Transform Point(float x, float y)

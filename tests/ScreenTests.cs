@@ -180,9 +180,7 @@ public class ScreenTests : GameTest
             for (int i = 0; i < 8; i++)
             {
                 shop.wizardbuttons[i] = new GameObject("Button" + i);
-                Text label = new GameObject("Label").AddComponent<Text>();
-                label.transform.parent = shop.wizardbuttons[i].transform;
-                label.gameObject.AddComponent<TextFromDialougSystem>().text = label;
+                Label("").transform.parent = shop.wizardbuttons[i].transform;
                 shop.wizardPics[i] = new Sprite();
             }
             shop.costPerWizards = new List<int> { 0, 100, 200, 300, 400, 500, 600, 700 };
@@ -288,13 +286,7 @@ public class ScreenTests : GameTest
     [Fact]
     public void ALabelShowsItsKeysTextInTheSystemLanguage()
     {
-        Host.AddScene("Label", () =>
-        {
-            Text label = new GameObject("Label").AddComponent<Text>();
-            TextFromDialougSystem dialogue = label.gameObject.AddComponent<TextFromDialougSystem>();
-            dialogue.text = label;
-            dialogue.key = "pw.select";
-        });
+        Host.AddScene("Label", () => Label("pw.select"));
         foreach ((SystemLanguage language, string text) in new[] { (SystemLanguage.French, "Choisir"), (SystemLanguage.Dutch, "Kiezen"), (SystemLanguage.Italian, "Scegli"), (SystemLanguage.German, "Select") })
         {
             Host.SetLanguage(language);
@@ -309,11 +301,8 @@ public class ScreenTests : GameTest
     {
         Host.AddScene("Town", () =>
         {
-            Text label = new GameObject("Label").AddComponent<Text>();
-            TextFromDialougSystem dialogue = label.gameObject.AddComponent<TextFromDialougSystem>();
-            dialogue.text = label;
             OldManController oldMan = new GameObject("OldMan").AddComponent<OldManController>();
-            oldMan.dialouge = dialogue;
+            oldMan.dialouge = Label("");
             for (int i = 0; i < 6; i++)
                 oldMan.Checkpoints.Add(Point(i, 0f));
         });
