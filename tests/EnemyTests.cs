@@ -18,12 +18,15 @@ public class EnemyTests : GameTest
             boss.boss = true;
             boss.coinsToDrop = 2;
             boss.coinPrefab = Scenes.CoinPrefab();
+            boss.particlesOnHit = true;
+            boss.particlesOnHitPrefab = Scenes.Particles("Hit");
             boss.door = door = Door(3, true, 10f);
         });
         AudioSource hurt = GameObject.Find("EnemyHurt").GetComponent<AudioSource>();
         boss.ApplyDamage(1);
         Assert.Equal(1, boss.health);
         Assert.True(hurt.isPlaying);
+        Assert.Single(Host.FindAll("Hit(Clone)"));
         PixelData.paused = true;
         boss.ApplyDamage(1);
         Assert.Equal(1, boss.health);

@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Host.Reset(prefs);
+        Host.Seed(1);
         Console.SetOut(log);
         PixelData.paused = PixelData.muteAudio = false;
         PixelData.coins = PixelData.deaths = PixelData.selectedWizard = 0;
