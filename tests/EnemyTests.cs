@@ -53,16 +53,22 @@ public class EnemyTests : GameTest
     [Fact]
     public void WalkersPatrolBetweenWallsAndTurn()
     {
-        foreach (Type type in new[] { typeof(SlimeController), typeof(BigZombieController), typeof(NPCController), typeof(FrankController), typeof(GhostController), typeof(SkeletonController) })
+        Func<EnemyController>[] walkers =
         {
+            () => Enemy<SlimeController>(3f), () => Enemy<BigZombieController>(3f), () => Enemy<NPCController>(3f),
+            () => Enemy<FrankController>(3f), () => Enemy<GhostController>(3f), () => Enemy<SkeletonController>(3f)
+        };
+        for (int w = 0; w < walkers.Length; w++)
+        {
+            Func<EnemyController> make = walkers[w];
             EnemyController walker = null;
-            Scene(type.Name, () =>
+            Scene("Walk" + w, () =>
             {
                 Scenes.Sounds();
                 Scenes.Ground(3f, -0.5f, 8f);
                 Scenes.Ground(-1.5f, 1f, 1f).GetComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
                 Scenes.Ground(7.5f, 1f, 1f).GetComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
-                walker = Enemy(type, 3f);
+                walker = make();
                 walker.maxSpeed = 2f;
             });
             float min = 3f, max = 3f;
@@ -74,7 +80,7 @@ public class EnemyTests : GameTest
                 max = Math.Max(max, walker.transform.position.x);
                 turned |= walker.transform.localScale.x < 0f;
             }
-            Assert.True(turned, type.Name);
+            Assert.True(turned, walker.name);
             Assert.InRange(min, -1.2f, 1f);
             Assert.InRange(max, 5f, 7.2f);
         }

@@ -56,19 +56,14 @@ public abstract class GameTest : IDisposable
         return hud;
     }
 
-    protected static EnemyController Enemy(Type type, float x, float y = 0.5f)
-    {
-        GameObject go = Scenes.Body(new GameObject(type.Name), "Enemy", 0.6f, true);
-        go.transform.position = new Vector3(x, y);
-        EnemyController enemy = (EnemyController)go.AddComponent(type);
-        enemy.health = 3;
-        type.GetField("groundLayers")?.SetValue(enemy, (LayerMask)(1 << Scenes.GroundLayer));
-        return enemy;
-    }
-
     protected static T Enemy<T>(float x, float y = 0.5f) where T : EnemyController
     {
-        return (T)Enemy(typeof(T), x, y);
+        GameObject go = Scenes.Body(new GameObject(typeof(T).Name), "Enemy", 0.6f, true);
+        go.transform.position = new Vector3(x, y);
+        T enemy = go.AddComponent<T>();
+        enemy.health = 3;
+        typeof(T).GetField("groundLayers")?.SetValue(enemy, (LayerMask)(1 << Scenes.GroundLayer));
+        return enemy;
     }
 
     protected static T Make<T>(string name, float x, float y = 0.5f, bool trigger = true) where T : Component
