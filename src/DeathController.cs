@@ -60,14 +60,6 @@ public class DeathController : EnemyController {
 		if (dead ) {
 			return;
 		}
-		// On reaching zero health, plays the death trigger once and saves that the final boss was
-		// beaten.
-		if (health <= 0) {
-			dead = true;
-			animator.SetTrigger(animDeathHash);
-			PlayerPrefs.SetInt ("BeatFinalBoss", 1);
-		}
-
 		timer += Time.deltaTime;
 
 		if (attacking) {
@@ -98,6 +90,16 @@ public class DeathController : EnemyController {
 		}
 	}
 	
+	// On reaching zero health, plays the death trigger once and saves that the final boss was
+	// beaten; Update follows the hit's physics callback before its Destroy takes effect.
+	void Update() {
+		if (health <= 0 && !dead) {
+			dead = true;
+			animator.SetTrigger(animDeathHash);
+			PlayerPrefs.SetInt ("BeatFinalBoss", 1);
+		}
+	}
+
 	private void Attack(int attackIndex) {
 		animator.SetTrigger(lastAttack == 0 ? animAttack1Hash : animAttack2Hash);
 

@@ -307,13 +307,14 @@ public class MainUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Practice has no daily limit and sets no current challenge; it makes 10 levels at spike speed
-	/// 0.25.
+	/// Practice has no daily limit and sets the current challenge back to "null", so it pays no
+	/// reward; it makes 10 levels at spike speed 0.25.
 	/// </summary>
 	public void StartPracticeChallenge() {
 		levelGenerator.GenerateLevels (10);
 		spikeWall.spikeMoveSpeed = 0.25f;
 		circusPanel.SetActive (false);
+		CircusLevelController.currentChallenge = "null";
 	}
 
 	public void CloseSorryDailyPanel() {

@@ -385,8 +385,11 @@ public class EnemyTests : GameTest
         Assert.Contains(shots, s => s.transform.position.y == 3f);
         Assert.Contains(shots, s => s.transform.position.y == 4f);
 
-        death.health = 0;
-        Host.Frames(2);
+        death.health = 1;
+        death.transform.position = new Vector3(3f, 0.5f);
+        Host.Press(KeyCode.Space);
+        Host.Seconds(0.5f);
+        Assert.False(death);
         Assert.Equal(1, PlayerPrefs.GetInt("BeatFinalBoss"));
     }
 

@@ -159,6 +159,10 @@ public class ScreenTests : GameTest
         hud = GameObject.Find("Canvas").GetComponent<MainUIController>();
         Host.Frames(1);
         hud.StartPracticeChallenge();
+        Wizard.position = Host.FindAll("End(Clone)").Single().transform.position;
+        Host.Frames(2);
+        Assert.Equal(100, PixelData.coins);
+        hud.StartPracticeChallenge();
         Wizard.GetComponent<WizardLife>().health = 0;
         Host.Frames(2);
         Assert.True(CircusLevelController.circusFailedPanel.activeSelf);
