@@ -26,8 +26,7 @@ public class BeardWomanController : EnemyController
 
     void FixedUpdate()
     {
-        // The target is fetched every physics step; the facing checks below read m_player without
-        // testing it for null.
+        // The target is fetched every physics step; every read of m_player below tests it for null.
         m_player = FindTarget();
 
         if (!takenDamage)
@@ -46,6 +45,8 @@ public class BeardWomanController : EnemyController
         {
             StartCoroutine("Attack");
         }
+
+        Move(m_horizontal, maxSpeed);
 
         // flip direction if there's a gap/wall ahead
         if (Physics2D.OverlapPoint(new Vector2(
@@ -73,7 +74,7 @@ public class BeardWomanController : EnemyController
 
         // After the edge check, direction is turned toward the player, so she only walks away from
         // them when a wall or ledge forces it.
-        if (m_facingRight)
+        if (m_facingRight && m_player)
         {
         	if(m_player.position.x < transform.position.x)
         	{
@@ -81,7 +82,7 @@ public class BeardWomanController : EnemyController
         	}
         }
 
-        if(!m_facingRight)
+        if(!m_facingRight && m_player)
         {
         	if(m_player.position.x > transform.position.x)
         	{

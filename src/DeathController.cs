@@ -83,8 +83,8 @@ public class DeathController : EnemyController {
 
 			attacking = true;
 
-		} else {
-			// Any frame that neither moves nor starts an attack ends the repeat fire.
+		} else if (timer > ATTACK_INTERVAL) {
+			// The repeat fire ends once ATTACK_INTERVAL has passed since the attack began.
 			attacking = false;
 
 		}

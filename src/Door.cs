@@ -38,7 +38,8 @@ public class Door : WizardBehaviour {
 	}
 
 	public void RemoveLockSprite() {
-		m_doorLock.gameObject.SetActive(false);
+		if(m_doorLock)
+			m_doorLock.gameObject.SetActive(false);
 	}
 
 	void OnTriggerEnter2D(Collider2D coll) {

@@ -69,12 +69,14 @@ public class OcclussionSprite : WizardBehaviour {
 		Color color = spriteRenderer.color;
 		
 		// With transitionTime 1 and 60 fps, t grows by about 0.017 per frame; the loop exits
-		// before t reaches 1, so the final alpha can fall just short of target.
+		// before t reaches 1, so the target alpha is set after it.
 		for (float t = 0f; t < 1.0f; t += Time.deltaTime/transitionTime) {
 			color.a = Mathf.Lerp(alpha, target, t);
 			spriteRenderer.color = color;
 			yield return null;
 		}
+		color.a = target;
+		spriteRenderer.color = color;
 		m_isOccluding = false;
 	}
 

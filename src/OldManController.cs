@@ -37,9 +37,7 @@ public class OldManController : WizardBehaviour {
 			if(PlayerPrefs.GetInt(levels[i]) == 1) {
 				transform.position = Checkpoints[i + 1].position;
 				dialouge.key = keys[i];
-				// This assignment also runs, so the key ends as keys[i + 1]; the last milestone
-				// keeps the last key.
-				Debug.Log(dialouge.key = keys[i + 1 < keys.Length ? i + 1 : i]);
+				Debug.Log(dialouge.key);
 			}
 		}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Enables saving and loading of more complicated data structures
@@ -19,9 +20,9 @@ public class PlayerPrefsPro
 	/// </param>
 	public static void SetVector2 (string key, Vector2 value)
 	{
-		// Stored in Vector2.ToString form, such as "(1.0, 2.0)"; the getter depends on that
-		// format.
-		PlayerPrefs.SetString (key, value.ToString ());
+		// Stored as "(x, y)", such as "(1, 2.25)", unrounded and with a culture-free decimal
+		// point; the getter depends on that format.
+		PlayerPrefs.SetString (key, string.Format (CultureInfo.InvariantCulture, "({0:R}, {1:R})", value.x, value.y));
 	}
 	
 	/// <summary>
@@ -64,10 +65,8 @@ public class PlayerPrefsPro
 			string [] newString = key.Substring (1, key.Length-2).Split (',');
 			
 			//Parsing string fragments
-			float x = float.Parse (newString [0]);
-			// float.Parse follows the current culture, so a comma decimal separator would split
-			// the numbers apart.
-			float y = float.Parse (newString [1]);
+			float x = float.Parse (newString [0], CultureInfo.InvariantCulture);
+			float y = float.Parse (newString [1], CultureInfo.InvariantCulture);
 			
 			//Reassembling new Vector3 and returning value
 			Vector3 temp = new Vector3 (x, y);
@@ -88,8 +87,8 @@ public class PlayerPrefsPro
 	/// </param>
 	public static void SetVector3 (string key, Vector3 value)
 	{
-		// Stored in Vector3.ToString form, such as "(1.0, 2.0, 3.0)".
-		PlayerPrefs.SetString (key, value.ToString ());
+		// Stored as "(x, y, z)", such as "(1, 2.25, 3)".
+		PlayerPrefs.SetString (key, string.Format (CultureInfo.InvariantCulture, "({0:R}, {1:R}, {2:R})", value.x, value.y, value.z));
 	}
 	
 	/// <summary>
@@ -131,9 +130,9 @@ public class PlayerPrefsPro
 			string [] newString = key.Substring (1, key.Length-2).Split (',');
 			
 			//Parsing string fragments
-			float x = float.Parse (newString [0]);
-			float y = float.Parse (newString [1]);
-			float z = float.Parse (newString [2]);
+			float x = float.Parse (newString [0], CultureInfo.InvariantCulture);
+			float y = float.Parse (newString [1], CultureInfo.InvariantCulture);
+			float z = float.Parse (newString [2], CultureInfo.InvariantCulture);
 			
 			//Reassembling new Vector3 and returning value
 			Vector3 temp = new Vector3 (x, y, z);

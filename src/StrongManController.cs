@@ -69,7 +69,7 @@ public class StrongManController : EnemyController {
 
 		// Guide force applies only in the two seconds after the jump impulse, pushing toward the
 		// player's side each physics step.
-		if(guide){
+		if(guide && m_player){
 			if(m_player.position.x < transform.position.x){
 				rigidbody2D.AddForce(new Vector2(-guideAmmount, 0));
 			}
@@ -79,8 +79,8 @@ public class StrongManController : EnemyController {
 		}
 
 		// Reverses whenever the player is behind, even outside attack range, so it keeps facing
-		// the player; m_player must not be null here.
-		if(m_facingRight)
+		// the player, while there is one.
+		if(m_facingRight && m_player)
 		{
 			if(m_player.position.x < transform.position.x)
 			{
@@ -88,7 +88,7 @@ public class StrongManController : EnemyController {
 			}
 		}
 		
-		if(!m_facingRight)
+		if(!m_facingRight && m_player)
 		{
 			if(m_player.position.x > transform.position.x)
 			{

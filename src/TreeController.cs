@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Boss that every ATTACK_INTERVAL seconds moves its roots under the player and, when the player is
-/// near, spawns bats and fires a volley.
+/// Boss that every 2 * ATTACK_INTERVAL seconds moves its roots under the player for ATTACK_INTERVAL
+/// seconds and, when the player is near, spawns bats and fires a volley.
 /// </summary>
 public class TreeController : EnemyController
 {
@@ -26,18 +26,18 @@ public class TreeController : EnemyController
         Debug.Log(attacking);
         timer += Time.deltaTime;
 
-        // The timer resets to 0 as soon as it passes ATTACK_INTERVAL, so the else branch testing
-        // twice that value is never reached and attacking stays true once set.
-        if (timer > ATTACK_INTERVAL)
+        // One attack when the timer passes ATTACK_INTERVAL; the roots stay up until it passes twice
+        // that, when the timer resets.
+        if (timer > ATTACK_INTERVAL && !attacking)
         {
             Attack();
 
-            timer = 0;
             attacking = true;
             
         }
         else if (timer > ATTACK_INTERVAL * 2)
         {
+            timer = 0;
             attacking = false;
         }
 

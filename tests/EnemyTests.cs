@@ -39,6 +39,14 @@ public class EnemyTests : GameTest
         Assert.Equal(2, Host.FindAll("Coin(Clone)").Length);
         Assert.False(door.locked);
         Assert.False(door.transform.FindChild("DoorLock").gameObject.activeSelf);
+
+        boss = Enemy<SlimeController>(6f);
+        boss.boss = true;
+        boss.door = door = Make<Door>("Door4", 12f);
+        boss.ApplyDamage(3);
+        Host.Frames(1);
+        Assert.False(boss);
+        Assert.False(door.locked);
     }
 
     [Fact]
@@ -338,6 +346,9 @@ public class EnemyTests : GameTest
         Host.Seconds(1f);
         Assert.Equal(3, Host.FindAll("Shot(Clone)").Length);
         Assert.True(Host.FindAll("Shot(Clone)")[0].GetComponent<Rigidbody2D>().velocity.x < 0f);
+        Assert.True(tree.roots.activeSelf);
+        Host.Seconds(2.5f);
+        Assert.False(tree.roots.activeSelf);
     }
 
     [Fact]
@@ -382,6 +393,7 @@ public class EnemyTests : GameTest
         Assert.Empty(Host.FindAll("Shot(Clone)"));
         Host.Seconds(3f);
         GameObject[] shots = Host.FindAll("Shot(Clone)");
+        Assert.True(shots.Length > 10);
         Assert.Contains(shots, s => s.transform.position.y == 3f);
         Assert.Contains(shots, s => s.transform.position.y == 4f);
 
@@ -429,12 +441,14 @@ public class EnemyTests : GameTest
         {
             BeardWomanController beardWoman = Enemy<BeardWomanController>(4f);
             beardWoman.attackRange = 5f;
+            beardWoman.maxSpeed = 1f;
             beardWoman.hairBallPrefab = ShotPrefab<SpitBallController>("HairBall");
             beardWoman.spitPoint = Point(3.5f, 2f);
         });
         Assert.Single(Host.FindAll("HairBall(Clone)"));
         Host.Seconds(1f);
         Assert.Equal(3, Host.FindAll("HairBall(Clone)").Length);
+        Assert.True(GameObject.Find("BeardWomanController").transform.position.x < 3.5f);
         Assert.True(Host.FindAll("HairBall(Clone)")[0].GetComponent<Rigidbody2D>().velocity.x < 0f);
         Host.Seconds(1.4f);
         Assert.Equal(3, Host.FindAll("HairBall(Clone)").Length);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,5 +65,17 @@ public class MenuTests : GameTest
         Assert.Equal(new Vector3(3f, 4.5f, -1f), PlayerPrefsPro.GetVector3("v3"));
         Assert.Equal(new Vector3(1f, 2f, 3f), PlayerPrefsPro.GetVector3("none", new Vector3(1f, 2f, 3f)));
         Assert.Equal(Vector2.zero, PlayerPrefsPro.GetVector2("none"));
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            PlayerPrefsPro.SetVector2("v2", new Vector2(1.5f, -2f));
+            Assert.Equal(new Vector2(1.5f, -2f), PlayerPrefsPro.GetVector2("v2"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

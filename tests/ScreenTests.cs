@@ -315,11 +315,11 @@ public class ScreenTests : GameTest
         Assert.Equal(0f, GameObject.Find("OldMan").transform.position.x);
         Assert.Equal("Welcome, young wizard.", GameObject.Find("Label").GetComponent<Text>().text);
 
-        PlayerPrefs.SetInt("UnlockedLevel_11", 1);
+        PlayerPrefs.SetInt("UnlockedLevel_40", 1);
         Host.Load("Town");
         Host.Frames(1);
-        Assert.Equal(1f, GameObject.Find("OldMan").transform.position.x);
-        Assert.Equal("pw.OldManBegins_2", GameObject.Find("Label").GetComponent<TextFromDialougSystem>().key);
+        Assert.Equal(4f, GameObject.Find("OldMan").transform.position.x);
+        Assert.Equal("pw.OldManBegins_4", GameObject.Find("Label").GetComponent<TextFromDialougSystem>().key);
 
         PlayerPrefs.SetInt("BeatFinalBoss", 1);
         Host.Load("Town");
