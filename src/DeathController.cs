@@ -72,7 +72,7 @@ public class DeathController : EnemyController {
 
 		if (Vector2.Distance(WizardController.instance.transform.position, transform.position) > ATTACK_DISTANCE) {
 			//Move To Wizard
-			Move ((Vector2)(WizardController.instance.transform.position - transform.position), maxSpeed);
+			Move (WizardController.instance.transform.position - transform.position, maxSpeed);
 			animator.SetFloat(animSpeedHash, Mathf.Abs((WizardController.instance.transform.position - transform.position).x));
 		} else if (timer > ATTACK_INTERVAL && !attacking) {
 			//attack wizard

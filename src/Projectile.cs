@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [AddComponentMenu("Pixel Wizard/Weapons/Projectile")]
@@ -70,7 +69,7 @@ public class Projectile : WizardBehaviour
     /// </summary>
     public static bool operator !(Projectile projectile)
     {
-        if ((UnityEngine.Object)projectile == null)
+        if (projectile == null)
             return false;
         return true;
     }
