@@ -25,7 +25,6 @@ public class KnightController : EnemyController
 	// Use this for initialization
 	void Start()
 	{
-		animator = animator;
 		m_animatorSpeedHash = Animator.StringToHash("Speed");
 		m_animatorAttackHash = Animator.StringToHash("Attack");
 		m_animatorDeadHash = Animator.StringToHash("Dead");

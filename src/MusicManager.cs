@@ -51,7 +51,7 @@ public class MusicManager : MonoBehaviour {
 		audioSource.Play();
 		m_startTime = Time.realtimeSinceStartup;
 		// Advances and wraps the index; an empty track list would throw here or above.
-		m_index = (m_index += 1) % tracks.Count;
+		m_index = (m_index + 1) % tracks.Count;
 	}
 
 	IEnumerator SecondsPlayed() {

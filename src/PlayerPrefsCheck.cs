@@ -17,6 +17,6 @@ public class PlayerPrefsCheck : MonoBehaviour
         }
         PixelData.LoadData();
         PixelData.sessionStarted = false;
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

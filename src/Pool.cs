@@ -71,7 +71,7 @@ public class Pool
 			}
 		}
 
-		m_index = (m_index += 1) % objects.Count;
+		m_index = (m_index + 1) % objects.Count;
 	}
 
 	public List<GameObject> objects = new List<GameObject>();

@@ -40,7 +40,7 @@ public class WizardController : WizardBehaviour {
 		jumpSound = GameObject.Find("Jump");
 		
 		// Creating the pool for the wizard's bullets
-		Pool projectilePool = new Pool(projectile, 50);
+		new Pool(projectile, 50);
 	}
 	
 	void FixedUpdate() {
