@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using System;
 
 /// <summary>
 /// UI controller for the shop. This class manages the wizards scrollview and the coins scrollview.
@@ -65,7 +64,7 @@ public class ShopUIController : MonoBehaviour {
 	/// <summary>
 	/// A list of all the wizards that have been bought.
 	/// </summary>
-	public List<Boolean> acquiredWizard = new List<Boolean>();
+	public List<bool> acquiredWizard = new List<bool>();
 
 	/// <summary>
 	/// A list of how much each wizard costs.
