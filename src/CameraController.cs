@@ -8,7 +8,7 @@ public class CameraController : WizardBehaviour {
 	public static CameraController Instance;
 
 	
-	public Camera cameraController {
+	public Camera cameraComponent {
 		get {
 			if(!m_camera) {
 				m_camera = GetComponent<Camera>();
